@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using solrerex.Context;
@@ -44,6 +45,8 @@ public partial class AddPartner : Window
         // A negative rating saves nothing and leaves the window open.
         if (_partner.Rating >= 0)
         {
+            // Every non-digit is dropped, so "+7 (912) 345-67-89" is saved as "79123456789".
+            _partner.Phone = Regex.Replace(_partner.Phone ?? "", @"[^\d]*", "");
             // Id 0 marks a partner never stored, so it is inserted rather than updated.
             if (_partner.Id == 0) //новый партнер
             {

@@ -48,7 +48,7 @@ public partial class PartnersWindow : Window
         {
             var partner = Partners.SelectedItem as Partner;
 
-            var history = new History(this, partner.Id);
+            var history = new History(this, partner.Id, 0);
             history.Show();
             Close();
         }
