@@ -1,6 +1,5 @@
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
-using solrerex.Models;
 using Xunit;
 using static solrerex.Tests.Ui;
 

@@ -10,8 +10,6 @@ namespace solrerex.Tests;
 
 public class PartnersTests
 {
-    static Partner Stored(int id) => new SolrerexContext().Partners.AsNoTracking().Single(x => x.Id == id);
-
     [AvaloniaFact]
     public void ListShowsEveryPartnerWithDiscount()
     {
@@ -47,7 +45,7 @@ public class PartnersTests
         Field(form, "Телефон").Text = "+7 (912) 345-67-89";
         Field(form, "E-mail").Text = "a@b.ru";
         var list = Click(form, "Сохранить");
-        var partner = Helper.context.Partners.AsNoTracking().Include(x => x.TypeNavigation).Single(x => x.Name == name);
+        var partner = Helper.context.Partners.AsNoTracking().Single(x => x.Name == name);
         Assert.Equal(("г. Пермь", "Петров П. П.", "79123456789", "a@b.ru", (short)7),
             (partner.Address, partner.Director, partner.Phone, partner.Email, partner.Rating));
         Assert.Equal(((PartnerType)types.SelectedItem!).Id, partner.Type);
@@ -77,7 +75,8 @@ public class PartnersTests
         Field(form, "Наименование").Text = "Изменён " + partner.Id;
         Field(form, "Рейтинг").Text = "9";
         Assert.IsType<PartnersWindow>(Click(form, "Сохранить"));
-        Assert.Equal(("Изменён " + partner.Id, (short)9), (Stored(partner.Id).Name, Stored(partner.Id).Rating));
+        var stored = new SolrerexContext().Partners.Single(x => x.Id == partner.Id);
+        Assert.Equal(("Изменён " + partner.Id, (short)9), (stored.Name, stored.Rating));
 
         form = DoubleTap(Click(Show(new MainWindow()), "Партнёры"), partner);
         Field(form, "Рейтинг").Text = "1";
