@@ -58,7 +58,7 @@ public partial class AddPartner : Window
                     partner.Name = Name.Text.Trim();
                     // A non-numeric rating throws here; the catch below shows it and the window
                     // stays open.
-                    partner.Rating = Convert.ToInt32(RatingBox.Text);
+                    partner.Rating = Convert.ToInt16(RatingBox.Text);
                     partner.Phone = st;
                     partner.Director = Director.Text.Trim();
                     partner.Address = Address.Text.Trim();
@@ -80,7 +80,7 @@ public partial class AddPartner : Window
                 {
                     t.TypeNavigation = (PartnerType)Types.SelectedItem;
                     t.Name = Name.Text.Trim();
-                    t.Rating = Convert.ToInt32(RatingBox.Text);
+                    t.Rating = Convert.ToInt16(RatingBox.Text);
                     t.Phone = st;
                     t.Director = Director.Text.Trim();
                     t.Address = Address.Text.Trim();

@@ -33,8 +33,9 @@ public partial class AddPartner : Window
     }
     private void Button_Click_Back(object sender, RoutedEventArgs args)
     {
-        // Only Rating is rolled back; other bound fields keep their edits on this object.
         _partner.Rating = _ratingBackup;
+        // A stored partner is read again, so the edits cancelled here are not saved later.
+        if (_partner.Id != 0) Helper.context.Entry(_partner).Reload();
         PartnersWindow partnersWindow = new PartnersWindow();
         partnersWindow.Show();
         Close();

@@ -65,6 +65,8 @@ public partial class AddProduct : Window
     private void Button_Click_Back(object? sender, RoutedEventArgs args)
     {
         _product.MinCost = _minCostBackup;
+        // A stored product is read again, so the edits cancelled here are not saved later.
+        if (_product.Id != 0) Helper.context.Entry(_product).Reload();
         var window = new ProductsWindow();
         window.Show();
         this.Close();

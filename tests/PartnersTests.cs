@@ -66,7 +66,7 @@ public class PartnersTests
     }
 
     [AvaloniaFact]
-    public void EditUpdatesTheRowAndBackRestoresRating()
+    public void EditUpdatesTheRowAndBackCancelsTheEdits()
     {
         var partner = Sold();
         var form = DoubleTap(Click(Show(new MainWindow()), "Партнёры"), partner);
@@ -80,8 +80,14 @@ public class PartnersTests
 
         form = DoubleTap(Click(Show(new MainWindow()), "Партнёры"), partner);
         Field(form, "Рейтинг").Text = "1";
-        Click(form, "Назад");
-        Assert.Equal(9, partner.Rating);
+        Field(form, "Наименование").Text = "Отменён";
+        One<ComboBox>(form).SelectedIndex = 3;
+        var list = Click(form, "Назад");
+        Assert.Equal(("Изменён " + partner.Id, 9, stored.Type), (partner.Name, partner.Rating, partner.TypeNavigation!.Id));
+        Assert.Contains("Изменён " + partner.Id, Shown(list, partner)[0]);
+        Helper.context.SaveChanges();
+        stored = new SolrerexContext().Partners.Single(x => x.Id == partner.Id);
+        Assert.Equal(("Изменён " + partner.Id, (short)9, partner.Type), (stored.Name, stored.Rating, stored.Type));
     }
 
     [AvaloniaFact]

@@ -50,7 +50,7 @@ public class ProductsTests
     }
 
     [AvaloniaFact]
-    public void EditUpdatesTheRowAndBackRestoresCost()
+    public void EditUpdatesTheRowAndBackCancelsTheEdits()
     {
         var product = Product();
         var form = DoubleTap(Click(Show(new MainWindow()), "Продукты"), product);
@@ -62,8 +62,10 @@ public class ProductsTests
 
         form = DoubleTap(Click(Show(new MainWindow()), "Продукты"), product);
         Field(form, "Минимальная стоимость для партнёра").Text = "99";
+        Field(form, "Наименование").Text = "Отменён";
         Assert.IsType<ProductsWindow>(Click(form, "Назад"));
-        Assert.Equal(1.5f, product.MinCost);
+        Helper.context.SaveChanges();
+        Assert.Equal((1.5f, "Изменён " + product.Id), (product.MinCost, new SolrerexContext().Products.Single(x => x.Id == product.Id).Name));
     }
 
     [AvaloniaFact]
