@@ -45,14 +45,14 @@ public partial class History : Window
         // An id of 0 means no filter on that field; both ids 0 lists every record.
         if (productId != 0)
         {
-            var hasndst = Helper.context.PartnerProducts.Where(x => x.Product == productId);
+            var sales = Helper.context.PartnerProducts.Where(x => x.Product == productId);
             if (partnerId != 0)
             {
-                hasndst = hasndst.Where(x => x.Partner == partnerId);
+                sales = sales.Where(x => x.Partner == partnerId);
             }
             // Include loads partner and product so the item template's PartnerNavigation.Name and
             // ProductNavigation.Name bindings have data.
-            HistoryBox.ItemsSource = (hasndst.Include(x => x.PartnerNavigation)
+            HistoryBox.ItemsSource = (sales.Include(x => x.PartnerNavigation)
                                              .Include(x => x.ProductNavigation));
         }
         else if (partnerId != 0)
