@@ -12,23 +12,23 @@ namespace solrerex
 
         private void Button_Click_Products(object sender, RoutedEventArgs args)
         {
-            var ProductsWindow = new ProductsWindow();
+            var productsWindow = new ProductsWindow();
             // Each handler shows the next screen before closing the menu, so the app always has at
             // least one window open during the switch.
-            ProductsWindow.Show();
+            productsWindow.Show();
             Close();
         }
         private void Button_Click_Partners(object sender, RoutedEventArgs args)
         {
-            var PartnersWindow = new PartnersWindow();
-            PartnersWindow.Show();
+            var partnersWindow = new PartnersWindow();
+            partnersWindow.Show();
             Close();
         }
 
         private void Button_Click_History(object sender, RoutedEventArgs args)
         {
-            var History = new History();
-            History.Show();
+            var history = new History();
+            history.Show();
             Close();
         }
     }

@@ -20,10 +20,10 @@ public partial class PartnersWindow : Window
     }
     private void Button_Click_Add(object sender, RoutedEventArgs args)
     {
-        var Add = new AddPartner();
+        var addPartner = new AddPartner();
         // Show comes before Close so a window is always open, since closing the last one can end
         // the application.
-        Add.Show();
+        addPartner.Show();
         Close();
     }
     private void Button_Click_Back(object sender, RoutedEventArgs args)
@@ -37,8 +37,8 @@ public partial class PartnersWindow : Window
         // A double-tap with no partner selected does nothing.
         if (Partners.SelectedItem is Partner partner)
         {
-            var Edit = new AddPartner(partner);
-            Edit.Show();
+            var editPartner = new AddPartner(partner);
+            editPartner.Show();
             Close();
         }
     }

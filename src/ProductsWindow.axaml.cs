@@ -15,8 +15,8 @@ public partial class ProductsWindow : Window
     }
     private void Button_Click_Add(object sender, RoutedEventArgs args)
     {
-        var Add = new AddProduct();
-        Add.Show();
+        var addProduct = new AddProduct();
+        addProduct.Show();
         Close();
     }
     private void Button_Click_Back(object sender, RoutedEventArgs args)
@@ -29,8 +29,8 @@ public partial class ProductsWindow : Window
     {
         if (Products.SelectedItem is Product product)
         {
-            var Edit = new AddProduct(product);
-            Edit.Show();
+            var editProduct = new AddProduct(product);
+            editProduct.Show();
             Close();
         }
     }
