@@ -50,21 +50,21 @@ public partial class AddPartner : Window
             if (partner == null)
             {
                 // Every non-digit is dropped, so "+7 (912) 345-67-89" is saved as "79123456789".
-                var st = Regex.Replace(Phone.Text.Trim(), @"[^\d]*", "");
-                Partner partner = new();
-                if (partner != null)
+                var phone = Regex.Replace(Phone.Text.Trim(), @"[^\d]*", "");
+                Partner newPartner = new();
+                if (newPartner != null)
                 {
-                    partner.TypeNavigation = (PartnerType)Types.SelectedItem;
-                    partner.Name = Name.Text.Trim();
+                    newPartner.TypeNavigation = (PartnerType)Types.SelectedItem;
+                    newPartner.Name = Name.Text.Trim();
                     // A non-numeric rating throws here; the catch below shows it and the window
                     // stays open.
-                    partner.Rating = Convert.ToInt16(RatingBox.Text);
-                    partner.Phone = st;
-                    partner.Director = Director.Text.Trim();
-                    partner.Address = Address.Text.Trim();
-                    Helper.context.Partners.Add(partner);
+                    newPartner.Rating = Convert.ToInt16(RatingBox.Text);
+                    newPartner.Phone = phone;
+                    newPartner.Director = Director.Text.Trim();
+                    newPartner.Address = Address.Text.Trim();
+                    Helper.context.Partners.Add(newPartner);
                     Helper.context.SaveChanges();
-                    Id.Text = partner.Id.ToString();
+                    Id.Text = newPartner.Id.ToString();
                     var partners = new PartnersWindow();
                     partners.Show();
                     Close();
@@ -72,18 +72,18 @@ public partial class AddPartner : Window
             }
             else if (partner != null)
             {
-                var st = Regex.Replace(Phone.Text.Trim(), @"[^\d]*", "");
+                var phone = Regex.Replace(Phone.Text.Trim(), @"[^\d]*", "");
                 // The partner is looked up again by key; if it no longer exists, nothing is saved
                 // and the window stays open.
-                var t = Helper.context.Partners.Find(Convert.ToInt32(partner.Id));
-                if (t != null)
+                var stored = Helper.context.Partners.Find(partner.Id);
+                if (stored != null)
                 {
-                    t.TypeNavigation = (PartnerType)Types.SelectedItem;
-                    t.Name = Name.Text.Trim();
-                    t.Rating = Convert.ToInt16(RatingBox.Text);
-                    t.Phone = st;
-                    t.Director = Director.Text.Trim();
-                    t.Address = Address.Text.Trim();
+                    stored.TypeNavigation = (PartnerType)Types.SelectedItem;
+                    stored.Name = Name.Text.Trim();
+                    stored.Rating = Convert.ToInt16(RatingBox.Text);
+                    stored.Phone = phone;
+                    stored.Director = Director.Text.Trim();
+                    stored.Address = Address.Text.Trim();
 
                     Helper.context.SaveChanges();
 
